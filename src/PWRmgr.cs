@@ -338,6 +338,17 @@ namespace PWRmgr
             this.wait_to_restart.Enabled = false;
         }
 
+        /// <summary>
+        /// Fires every second and reads the three schedule files again, so a time changed while
+        /// the program runs takes effect.
+        /// </summary>
+        private void Std_Rst_Re_Tick(object sender, EventArgs e)
+        {
+            this.rstDOCtext = File.ReadAllText(Application.StartupPath + @"\lib\user\pwrtm.rst.dll");
+            this.stdDOCtext = File.ReadAllText(Application.StartupPath + @"\lib\user\pwrtm.std.dll");
+            this.std2DOCtext = File.ReadAllText(Application.StartupPath + @"\lib\user\pwrtm.std2.dll");
+        }
+
         [DebuggerNonUserCode]
         protected override void Dispose(bool disposing)
         {

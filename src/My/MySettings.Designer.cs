@@ -57,4 +57,16 @@ namespace PWRmgr.My
             }
         }
     }
+
+    [StandardModule, HideModuleName, CompilerGenerated, DebuggerNonUserCode]
+    internal sealed class MySettingsProperty
+    {
+        internal static MySettings Settings
+        {
+            get
+            {
+                return MySettings.Default;
+            }
+        }
+    }
 }
