@@ -259,7 +259,7 @@ namespace PWRmgr
                 Process.Start(Application.StartupPath + @"\QSNbox.exe", str6);
                 Thread.Sleep((int) Math.Round((double) 60000.0));
             }
-            // std2DOCtext is assigned only on the "alwstart" path in PWRmgr_Load; every other path
+            // std2DOCtext is first assigned on the "alwstart" path in PWRmgr_Load; every other path
             // disposes the form first.
             if (((Conversions.ToDouble(Strings.Mid(this.std2DOCtext, 1, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(this.std2DOCtext, 3, 2))) == num)
             {

@@ -97,14 +97,17 @@ namespace PWRmgr.Tests
             Assert.DoesNotContain("QSNbox", this.Read("stand-ins.log"));
         }
 
-        [Fact]
-        public void J5_ScheduleChangedWhileRunningIsReadAgain()
+        [Theory]
+        [InlineData("pwrtm.rst.dll", "\r\n0715", RestartNotice)]
+        [InlineData("pwrtm.std.dll", "", ShutdownNotice)]
+        [InlineData("pwrtm.std2.dll", "", ShutdownNotice)]
+        public void J5_ScheduleChangedWhileRunningIsReadAgain(string file, string rest, string notice)
         {
             this.Schedule("pwrtm.std2.dll", NotDue);
             this.Start("alwstart");
             this.WaitFor(@"liveport/PWRmgr_alwNEXTkey.dll", text => text.Length > 0);
-            this.Schedule("pwrtm.rst.dll", Now + "\r\n0715");
-            this.WaitForLog(RestartNotice);
+            this.Schedule(file, Now + rest);
+            this.WaitForLog(notice);
         }
 
         [Theory]
