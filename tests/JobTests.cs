@@ -53,6 +53,7 @@ namespace PWRmgr.Tests
                 this.process.Kill();
                 this.process.WaitForExit();
             }
+            Directory.Delete(this.folder, true);
         }
 
         [Fact]
