@@ -5,7 +5,6 @@ namespace PWRmgr.My
     using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
-    using System.Windows.Forms;
 
     [EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("MyTemplate", "11.0.0.0")]
     internal class MyApplication : WindowsFormsApplicationBase
