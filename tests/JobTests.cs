@@ -57,7 +57,7 @@ namespace PWRmgr.Tests
         }
 
         [Fact]
-        public void J1_AlwstartLogsStartupAndKeepsRunningHidden()
+        public void AlwstartLogsStartupAndKeepsRunningHidden()
         {
             this.Start("alwstart");
             this.WaitForLog("eventlogsmgr: PWRmgr正在启动");
@@ -67,7 +67,7 @@ namespace PWRmgr.Tests
         }
 
         [Fact]
-        public void J2_RestartTimeGivesRestartNotice()
+        public void RestartTimeGivesRestartNotice()
         {
             this.Schedule("pwrtm.rst.dll", Now + "\r\n0715");
             this.Schedule("pwrtm.std2.dll", NotDue);
@@ -78,7 +78,7 @@ namespace PWRmgr.Tests
         [Theory]
         [InlineData("pwrtm.std.dll")]
         [InlineData("pwrtm.std2.dll")]
-        public void J3_EitherShutdownTimeGivesShutdownNotice(string file)
+        public void EitherShutdownTimeGivesShutdownNotice(string file)
         {
             this.Schedule("pwrtm.std2.dll", NotDue);
             this.Schedule(file, Now);
@@ -88,7 +88,7 @@ namespace PWRmgr.Tests
         }
 
         [Fact]
-        public void J4_NoNoticeDueWritesTheTimeToLiveport()
+        public void NoNoticeDueWritesTheTimeToLiveport()
         {
             this.Schedule("pwrtm.std2.dll", NotDue);
             this.Start("alwstart");
@@ -102,7 +102,7 @@ namespace PWRmgr.Tests
         [InlineData("pwrtm.rst.dll", "\r\n0715", RestartNotice)]
         [InlineData("pwrtm.std.dll", "", ShutdownNotice)]
         [InlineData("pwrtm.std2.dll", "", ShutdownNotice)]
-        public void J5_ScheduleChangedWhileRunningIsReadAgain(string file, string rest, string notice)
+        public void ScheduleChangedWhileRunningIsReadAgain(string file, string rest, string notice)
         {
             this.Schedule("pwrtm.std2.dll", NotDue);
             this.Start("alwstart");
@@ -114,7 +114,7 @@ namespace PWRmgr.Tests
         [Theory]
         [InlineData("alwstart1xx重启", "eventlogsmgr: PWRmgr执行重启命令", "wscript.shell: cmd.exe /c shutdown /r /t 0 (style 0)")]
         [InlineData("alwstart1", "eventlogsmgr: PWRmgr执行关机命令", "wscript.shell: cmd.exe /c shutdown /s /t 0 (style 0)")]
-        public void J6_J7_CommandLogsThenRunsShutdownAndExits(string argument, string logged, string shell)
+        public void CommandLogsThenRunsShutdownAndExits(string argument, string logged, string shell)
         {
             this.Start(argument);
             this.AssertExitsCleanly();
@@ -126,7 +126,7 @@ namespace PWRmgr.Tests
         [InlineData("alwstart0", "1150")]
         [InlineData("", null)]
         [InlineData("restart", null)]
-        public void J8_OtherArgumentsExitAtOnce(string argument, string std2)
+        public void OtherArgumentsExitAtOnce(string argument, string std2)
         {
             this.Start(argument);
             this.AssertExitsCleanly();
@@ -135,7 +135,7 @@ namespace PWRmgr.Tests
         }
 
         [Fact]
-        public void J9_DebugViewShowsRestartTimesAsMinutes()
+        public void DebugViewShowsRestartTimesAsMinutes()
         {
             this.Schedule("pwrtm.rst.dll", "2330\r\n0715");
             this.Start("alwstart");
