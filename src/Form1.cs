@@ -178,8 +178,8 @@ namespace PWRmgr
         {
             // Goes through the shared default PWRmgr instance, so the text comes from that form's
             // constructor read.
-            this.Label1.Text = Conversions.ToString((double) ((Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 1, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 3, 2))));
-            this.Label2.Text = Conversions.ToString((double) ((Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 7, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 9, 2))));
+            this.Label1.Text = Conversions.ToString((Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 1, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 3, 2)));
+            this.Label2.Text = Conversions.ToString((Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 7, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(My.MyProject.Forms.PWRmgr.rstDOCtext, 9, 2)));
         }
     }
 }

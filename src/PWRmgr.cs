@@ -70,7 +70,7 @@ namespace PWRmgr
                     if (My.MyProject.Application.CommandLineArgs[0].Length > 8)
                     {
                         string Expression = Strings.Mid(My.MyProject.Application.CommandLineArgs[0], 9, 1);
-                        if (Operators.CompareString(Expression, Conversions.ToString(1), false) == 0)
+                        if (Operators.CompareString(Expression, "1", false) == 0)
                         {
                             // Stops both schedule timers first so no scheduled notice fires while
                             // the immediate command runs.
@@ -95,7 +95,7 @@ namespace PWRmgr
                             }
                             base.Dispose();
                         }
-                        else if (Operators.CompareString(Expression, Conversions.ToString(0), false) == 0)
+                        else if (Operators.CompareString(Expression, "0", false) == 0)
                         {
                             base.Dispose();
                         }
@@ -137,7 +137,7 @@ namespace PWRmgr
             {
                 string Prompt = "即将重启";
                 Color color = ColorTranslator.FromHtml("#0078d7");
-                int optionssize = (int) Math.Round((double) 1.0);
+                int optionssize = 1;
                 // Builds the QSNbox argument: a two-digit prompt length, then R, G and B each
                 // padded to three digits, the size digit, the prompt and the product name. #0078d7
                 // with a 4-char prompt gives "04" "000" "120" "215" "1". A prompt of 100 chars or
@@ -190,7 +190,7 @@ namespace PWRmgr
                 Process.Start(Application.StartupPath + @"\QSNbox.exe", str6);
                 // Blocks the UI thread for a full minute so later ticks in the same minute cannot
                 // match and launch the notice again. Other timers are also held for this minute.
-                Thread.Sleep((int) Math.Round((double) 60000.0));
+                Thread.Sleep(60000);
             }
             // Marks that rst has ticked at least once. std_Tick checks it.
             if (this.alwNEXTkey1 == 0)
@@ -210,7 +210,7 @@ namespace PWRmgr
             {
                 string Prompt = "即将关机";
                 Color color = ColorTranslator.FromHtml("#0078d7");
-                int optionssize = (int) Math.Round((double) 1.0);
+                int optionssize = 1;
                 string str2 = Conversions.ToString(Prompt.Length);
                 if (Operators.ConditionalCompareObjectLess(Conversion.Int(str2), 10, false))
                 {
@@ -257,7 +257,7 @@ namespace PWRmgr
                 }
                 string str6 = str2 + str + str4 + str5 + optionssize + Prompt + Application.ProductName;
                 Process.Start(Application.StartupPath + @"\QSNbox.exe", str6);
-                Thread.Sleep((int) Math.Round((double) 60000.0));
+                Thread.Sleep(60000);
             }
             // std2DOCtext is first assigned on the "alwstart" path in PWRmgr_Load; every other path
             // disposes the form first.
@@ -265,7 +265,7 @@ namespace PWRmgr
             {
                 string str7 = "即将关机";
                 Color color2 = ColorTranslator.FromHtml("#0078d7");
-                int num4 = (int) Math.Round((double) 1.0);
+                int num4 = 1;
                 string str8 = Conversions.ToString(str7.Length);
                 if (Operators.ConditionalCompareObjectLess(Conversion.Int(str8), 10, false))
                 {
@@ -312,7 +312,7 @@ namespace PWRmgr
                 }
                 string str12 = str8 + str9 + str10 + str11 + num4 + str7 + Application.ProductName;
                 Process.Start(Application.StartupPath + @"\QSNbox.exe", str12);
-                Thread.Sleep((int) Math.Round((double) 60000.0));
+                Thread.Sleep(60000);
             }
             if (this.alwNEXTkey2 == 0)
             {
