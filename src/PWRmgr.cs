@@ -142,52 +142,52 @@ namespace PWRmgr
                 // padded to three digits, the size digit, the prompt and the product name. #0078d7
                 // with a 4-char prompt gives "04" "000" "120" "215" "1". A prompt of 100 chars or
                 // more would widen the length field.
-                string str2 = Conversions.ToString(Prompt.Length);
-                if (Operators.ConditionalCompareObjectLess(Conversion.Int(str2), 10, false))
+                string promptLength = Conversions.ToString(Prompt.Length);
+                if (Operators.ConditionalCompareObjectLess(Conversion.Int(promptLength), 10, false))
                 {
-                    str2 = "0" + str2;
+                    promptLength = "0" + promptLength;
                 }
-                string str = "";
+                string red = "";
                 if (color.R < 10)
                 {
-                    str = "00" + color.R.ToString();
+                    red = "00" + color.R.ToString();
                 }
                 else if (color.R < 100)
                 {
-                    str = "0" + color.R.ToString();
+                    red = "0" + color.R.ToString();
                 }
                 else
                 {
-                    str = color.R.ToString();
+                    red = color.R.ToString();
                 }
-                string str4 = "";
+                string green = "";
                 if (color.G < 10)
                 {
-                    str4 = "00" + color.G.ToString();
+                    green = "00" + color.G.ToString();
                 }
                 else if (color.G < 100)
                 {
-                    str4 = "0" + color.G.ToString();
+                    green = "0" + color.G.ToString();
                 }
                 else
                 {
-                    str4 = color.G.ToString();
+                    green = color.G.ToString();
                 }
-                string str5 = "";
+                string blue = "";
                 if (color.B < 10)
                 {
-                    str5 = "00" + color.B.ToString();
+                    blue = "00" + color.B.ToString();
                 }
                 else if (color.B < 100)
                 {
-                    str5 = "0" + color.B.ToString();
+                    blue = "0" + color.B.ToString();
                 }
                 else
                 {
-                    str5 = color.B.ToString();
+                    blue = color.B.ToString();
                 }
-                string str6 = str2 + str + str4 + str5 + optionssize + Prompt + Application.ProductName;
-                Process.Start(Application.StartupPath + @"\QSNbox.exe", str6);
+                string argument = promptLength + red + green + blue + optionssize + Prompt + Application.ProductName;
+                Process.Start(Application.StartupPath + @"\QSNbox.exe", argument);
                 // Blocks the UI thread for a full minute so later ticks in the same minute cannot
                 // match and launch the notice again. Other timers are also held for this minute.
                 Thread.Sleep(60000);
@@ -211,107 +211,107 @@ namespace PWRmgr
                 string Prompt = "即将关机";
                 Color color = ColorTranslator.FromHtml("#0078d7");
                 int optionssize = 1;
-                string str2 = Conversions.ToString(Prompt.Length);
-                if (Operators.ConditionalCompareObjectLess(Conversion.Int(str2), 10, false))
+                string promptLength = Conversions.ToString(Prompt.Length);
+                if (Operators.ConditionalCompareObjectLess(Conversion.Int(promptLength), 10, false))
                 {
-                    str2 = "0" + str2;
+                    promptLength = "0" + promptLength;
                 }
-                string str = "";
+                string red = "";
                 if (color.R < 10)
                 {
-                    str = "00" + color.R.ToString();
+                    red = "00" + color.R.ToString();
                 }
                 else if (color.R < 100)
                 {
-                    str = "0" + color.R.ToString();
+                    red = "0" + color.R.ToString();
                 }
                 else
                 {
-                    str = color.R.ToString();
+                    red = color.R.ToString();
                 }
-                string str4 = "";
+                string green = "";
                 if (color.G < 10)
                 {
-                    str4 = "00" + color.G.ToString();
+                    green = "00" + color.G.ToString();
                 }
                 else if (color.G < 100)
                 {
-                    str4 = "0" + color.G.ToString();
+                    green = "0" + color.G.ToString();
                 }
                 else
                 {
-                    str4 = color.G.ToString();
+                    green = color.G.ToString();
                 }
-                string str5 = "";
+                string blue = "";
                 if (color.B < 10)
                 {
-                    str5 = "00" + color.B.ToString();
+                    blue = "00" + color.B.ToString();
                 }
                 else if (color.B < 100)
                 {
-                    str5 = "0" + color.B.ToString();
+                    blue = "0" + color.B.ToString();
                 }
                 else
                 {
-                    str5 = color.B.ToString();
+                    blue = color.B.ToString();
                 }
-                string str6 = str2 + str + str4 + str5 + optionssize + Prompt + Application.ProductName;
-                Process.Start(Application.StartupPath + @"\QSNbox.exe", str6);
+                string argument = promptLength + red + green + blue + optionssize + Prompt + Application.ProductName;
+                Process.Start(Application.StartupPath + @"\QSNbox.exe", argument);
                 Thread.Sleep(60000);
             }
             // std2DOCtext is first assigned on the "alwstart" path in PWRmgr_Load; every other path
             // disposes the form first.
             if (((Conversions.ToDouble(Strings.Mid(this.std2DOCtext, 1, 2)) * 60.0) + Conversions.ToDouble(Strings.Mid(this.std2DOCtext, 3, 2))) == num)
             {
-                string str7 = "即将关机";
-                Color color2 = ColorTranslator.FromHtml("#0078d7");
-                int num4 = 1;
-                string str8 = Conversions.ToString(str7.Length);
-                if (Operators.ConditionalCompareObjectLess(Conversion.Int(str8), 10, false))
+                string Prompt = "即将关机";
+                Color color = ColorTranslator.FromHtml("#0078d7");
+                int optionssize = 1;
+                string promptLength = Conversions.ToString(Prompt.Length);
+                if (Operators.ConditionalCompareObjectLess(Conversion.Int(promptLength), 10, false))
                 {
-                    str8 = "0" + str8;
+                    promptLength = "0" + promptLength;
                 }
-                string str9 = "";
-                if (color2.R < 10)
+                string red = "";
+                if (color.R < 10)
                 {
-                    str9 = "00" + color2.R.ToString();
+                    red = "00" + color.R.ToString();
                 }
-                else if (color2.R < 100)
+                else if (color.R < 100)
                 {
-                    str9 = "0" + color2.R.ToString();
-                }
-                else
-                {
-                    str9 = color2.R.ToString();
-                }
-                string str10 = "";
-                if (color2.G < 10)
-                {
-                    str10 = "00" + color2.G.ToString();
-                }
-                else if (color2.G < 100)
-                {
-                    str10 = "0" + color2.G.ToString();
+                    red = "0" + color.R.ToString();
                 }
                 else
                 {
-                    str10 = color2.G.ToString();
+                    red = color.R.ToString();
                 }
-                string str11 = "";
-                if (color2.B < 10)
+                string green = "";
+                if (color.G < 10)
                 {
-                    str11 = "00" + color2.B.ToString();
+                    green = "00" + color.G.ToString();
                 }
-                else if (color2.B < 100)
+                else if (color.G < 100)
                 {
-                    str11 = "0" + color2.B.ToString();
+                    green = "0" + color.G.ToString();
                 }
                 else
                 {
-                    str11 = color2.B.ToString();
+                    green = color.G.ToString();
                 }
-                string str12 = str8 + str9 + str10 + str11 + num4 + str7 + Application.ProductName;
-                Process.Start(Application.StartupPath + @"\QSNbox.exe", str12);
+                string blue = "";
+                if (color.B < 10)
+                {
+                    blue = "00" + color.B.ToString();
+                }
+                else if (color.B < 100)
+                {
+                    blue = "0" + color.B.ToString();
+                }
+                else
+                {
+                    blue = color.B.ToString();
+                }
+                string argument = promptLength + red + green + blue + optionssize + Prompt + Application.ProductName;
+                Process.Start(Application.StartupPath + @"\QSNbox.exe", argument);
                 Thread.Sleep(60000);
             }
             if (this.alwNEXTkey2 == 0)
