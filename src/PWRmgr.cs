@@ -412,7 +412,7 @@ namespace PWRmgr
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                // Same swap pattern: the old timer is unhooked before the new one is stored, so
+                // The old timer is unhooked before the new one is stored, so
                 // exactly one handler stays attached.
                 EventHandler handler = new EventHandler(this.rst_Tick);
                 Timer timer = this._rst;
